@@ -1259,9 +1259,9 @@ namespace Crestron.Logos.SplusLibrary
 					}
 					else
 					{
-						// Existing strings are resized in place. retVal is overwritten on each
-						// pass, so only the last string's result is returned.
-						retVal = ResizeString(ref StringArray[ii], NumChars, structure);
+						// Existing strings are resized in place. Each result is OR-ed in, so a
+						// truncation flag from the array or any string is kept.
+						retVal |= ResizeString(ref StringArray[ii], NumChars, structure);
 						if (retVal != 0 && retVal != ERROR_SOME_ELEMENTS_TRUNCATED) break;
 					}            
 				}
@@ -1666,9 +1666,8 @@ namespace Crestron.Logos.SplusLibrary
 		/// </example>
 		public static uint Abs(uint Source) 
 		{ 
-			// Widening a uint to long never gives a negative number, so this always returns Source
-			// unchanged. For example, 0xFFFFFFFF stays 0xFFFFFFFF.
-			return (uint)Math.Abs( (long)Source );
+			// The value is reinterpreted as signed first, so 0xFFFFFFFF becomes -1 and returns 1.
+			return (uint)Math.Abs( (int)Source );
 		}
 
 		/// <summary>
@@ -2879,8 +2878,8 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>The CrestronString that represents the unsigned long character-for-character</returns>
 		public static CrestronString LtoA(int Source)
 		{
-			// The int is formatted as signed decimal, so -1 gives "-1".
-			return Convert.ToString(Source);
+			// The int is formatted as unsigned decimal, so -1 gives "4294967295".
+			return Convert.ToString((uint)Source);
 		}
 
 		
@@ -3654,9 +3653,7 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>The day number of the current date</returns>
 		public static int GetDateNum()
 		{
-			// This reads DateTime.Today, not CrestronEnvironment.GetLocalTime as the time getters
-			// do.
-			System.DateTime date = DateTime.Today;
+			System.DateTime date = CrestronEnvironment.GetLocalTime();
 			return date.Day;
 		}
 		
@@ -3668,7 +3665,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static int GetDayOfWeekNum()
 		{
 			// Sunday is 0, the same numbering as FileGetDayOfWeekNum.
-			System.DayOfWeek result = DateTime.Today.DayOfWeek;
+			System.DayOfWeek result = CrestronEnvironment.GetLocalTime().DayOfWeek;
 			return (int)result;
 		}
 
@@ -3681,12 +3678,11 @@ namespace Crestron.Logos.SplusLibrary
 			NativeInterop.TimeZoneInformation timeZoneInformation = new NativeInterop.TimeZoneInformation();
 			int result_ = NativeInterop.CoreDLL.GetTimeZoneInformation(out timeZoneInformation);
 			
-			// The return codes map as follows: 0 (unknown) and 1 (standard) return 2, 2 (daylight)
-			// returns 1, and any other value, including a failure code, returns 0.
+			// The return codes map as follows: 0 (unknown) returns 2, 2 (daylight) returns 1, and
+			// 1 (standard) and any other value, including a failure code, return 0.
 			switch (result_)
 			{
 			case 0: //  TIME_ZONE_ID_UNKNOWN
-			case 1: //  TIME_ZONE_ID_STANDARD
                 result_ = 2;
                 break;
 
@@ -3696,6 +3692,7 @@ namespace Crestron.Logos.SplusLibrary
                 result_ = 1;
                 break;
 
+			case 1: //  TIME_ZONE_ID_STANDARD
 			default:
                 result_ = 0;
                 break;
