@@ -89,6 +89,29 @@ namespace Crestron.Infrastructure
 		}
 
 		/// <summary>
+		/// Binds a new socket to port on all local addresses (listening, for a stream socket),
+		/// makes it the session and sets PortNumber to the port bound; call it under Sync.
+		/// </summary>
+		/// <returns>The socket, or null when the port is taken</returns>
+		protected Socket Bind(SocketType type, ProtocolType protocol, int port)
+		{
+			Socket socket = new Socket(AddressFamily.InterNetwork, type, protocol);
+			try
+			{
+				socket.Bind(new IPEndPoint(IPAddress.Any, port));
+				if (type == SocketType.Stream) socket.Listen(1);
+			}
+			catch (SocketException)
+			{
+				socket.Dispose();
+				return null;
+			}
+			PortNumber = ((IPEndPoint)socket.LocalEndPoint).Port;
+			Session = socket;
+			return socket;
+		}
+
+		/// <summary>
 		/// Runs run on a new background thread with the current session; call it under Sync.
 		/// </summary>
 		protected void Start(ParameterizedThreadStart run)
@@ -310,21 +333,8 @@ namespace Crestron.Infrastructure
 		{
 			lock (Sync)
 			{
-				if (Session != null) return -1;
-				Socket listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-				try
-				{
-					listener.Bind(new IPEndPoint(IPAddress.Any, port));
-					listener.Listen(1);
-				}
-				catch (SocketException)
-				{
-					listener.Dispose();
-					return -1;
-				}
+				if (Session != null || Bind(SocketType.Stream, ProtocolType.Tcp, port) == null) return -1;
 				this.allowed = allowed;
-				PortNumber = ((IPEndPoint)listener.LocalEndPoint).Port;
-				Session = listener;
 				Owner.SetStatus(SocketInfo.WaitingForConnection);
 				Start(Run);
 			}
@@ -393,20 +403,8 @@ namespace Crestron.Infrastructure
 		{
 			lock (Sync)
 			{
-				if (Session != null) return -1;
-				Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-				try
-				{
-					socket.Bind(new IPEndPoint(IPAddress.Any, port));
-				}
-				catch (SocketException)
-				{
-					socket.Dispose();
-					return -1;
-				}
-				PortNumber = ((IPEndPoint)socket.LocalEndPoint).Port;
+				if (Session != null || Bind(SocketType.Dgram, ProtocolType.Udp, port) == null) return -1;
 				target = new IPEndPoint(address, PortNumber);
-				Session = socket;
 				Start(Run);
 			}
 			return 0;
