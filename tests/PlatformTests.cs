@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Threading;
 using Crestron.Logos.SplusLibrary;
-using NativeInterop;
 using Xunit;
 
 namespace SplusLibrary.Tests
@@ -27,15 +26,8 @@ namespace SplusLibrary.Tests
 			CultureInfo.CurrentCulture = culture;
 			SetZone(zone);
 			DateTime now = DateTime.Now;
-			SYSTEMTIME time = new SYSTEMTIME();
-			time.wYear = (ushort)now.Year;
-			time.wMonth = (ushort)now.Month;
-			time.wDay = (ushort)now.Day;
-			time.wHour = (ushort)now.Hour;
-			time.wMinute = (ushort)now.Minute;
-			time.wSecond = (ushort)now.Second;
-			time.wMilliseconds = (ushort)now.Millisecond;
-			CoreDLL.SetLocalTime(ref time);
+			Functions.SetDate(now.Month, now.Day, now.Year);
+			Functions.SetClock(now.Hour, now.Minute, now.Second);
 		}
 
 		private static void SetZone(string name)
