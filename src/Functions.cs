@@ -1259,9 +1259,10 @@ namespace Crestron.Logos.SplusLibrary
 					}
 					else
 					{
-						// Existing strings are resized in place. Each result is OR-ed in, so a
-						// truncation flag from the array or any string is kept.
-						retVal |= ResizeString(ref StringArray[ii], NumChars, structure);
+						// Existing strings are resized in place. A truncation flag from the array
+						// or any string is kept; a failing string's code is returned as it is.
+						int result = ResizeString(ref StringArray[ii], NumChars, structure);
+						retVal = (result == 0 || result == ERROR_SOME_ELEMENTS_TRUNCATED) ? retVal | result : result;
 						if (retVal != 0 && retVal != ERROR_SOME_ELEMENTS_TRUNCATED) break;
 					}            
 				}

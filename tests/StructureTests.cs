@@ -88,6 +88,7 @@ namespace SplusLibrary.Tests
 			Assert.Equal("", s[3].ToString());
 			Assert.Equal(8, s[3].MaxCapacity);
 			Assert.Same(owner, s[3].Owner);
+			Assert.Equal(-32766, Functions.ResizeArray(ref s, 2, 70000, null));
 			Assert.Equal(-32760, Functions.ResizeArray(ref s, 1, 8, null));
 			Assert.Equal(2, s.Length);
 			Assert.Equal(-32767, Functions.ResizeArray(ref s, 1, 0, null));
