@@ -88,6 +88,23 @@ namespace SplusLibrary.Tests
 			Functions.SetDate(7, 15, 2025);
 			Assert.Equal(1, Functions.GetDst());
 			Assert.Equal(-240, Functions.GetGmtOffset());
+
+			// The zone that SetGmtOffset sets stays for the rest of the process.
+			Assert.Equal(0, Functions.SetGmtOffset(330));
+			Assert.Equal(330, Functions.GetGmtOffset());
+			Assert.Equal(2, Functions.GetDst());
+
+			Functions.SetDate(1, 15, 2025);
+			Assert.Equal(0, Functions.SetGmtOffset(-210));
+			Assert.Equal(-210, Functions.GetGmtOffset());
+			Assert.Equal(0, Functions.GetDst());
+
+			Functions.SetDate(7, 15, 2025);
+			Assert.Equal(-150, Functions.GetGmtOffset());
+			Assert.Equal(1, Functions.GetDst());
+
+			Assert.Equal(-1, Functions.SetGmtOffset(7));
+			Assert.Equal(-150, Functions.GetGmtOffset());
 		}
 
 		[Fact]
@@ -99,13 +116,6 @@ namespace SplusLibrary.Tests
 			Functions.ProcessLogic();
 			Assert.InRange(Functions.GetTicks() - ticks, 19, 60);
 			Assert.InRange(Functions.GetHSeconds() - hundredths, 19, 60);
-		}
-
-		[Fact]
-		public void SetGmtOffsetFailsWithoutARegistry()
-		{
-			// .NET on Linux has no registry to read the time zones from.
-			Assert.Equal(-1, Functions.SetGmtOffset(-300));
 		}
 	}
 }
