@@ -80,6 +80,7 @@ namespace SplusLibrary.Tests
 			Assert.Equal(2, Functions.GetDst());
 			Assert.Equal(0, Functions.GetGmtOffset());
 
+			// A daylight-saving zone in standard time has daylight saving off (0), not unsupported (2).
 			SetZone("America/New_York");
 			Functions.SetDate(1, 15, 2025);
 			Assert.Equal(0, Functions.GetDst());
