@@ -4197,15 +4197,9 @@ namespace Crestron.Logos.SplusLibrary
 			ushort Port, 
 			ushort Reconnect)
 		{     
-			bool temp_Connect;
 			// Any nonzero Reconnect turns automatic reconnection on.
-			if (Reconnect == 0)
-				temp_Connect = false;
-			else
-			temp_Connect = true;
-
 			return 
-				((SplusTcpClient) Client).Connect(Address, Port, temp_Connect);
+				Client.Connect(Address, Port, Reconnect != 0);
  
 		}
 		
@@ -4231,7 +4225,7 @@ namespace Crestron.Logos.SplusLibrary
 			// before delegating.
 			return 
 				SocketConnectClient(Client, 
-				new CrestronString(Address,((SocketInfo)Client).m_Owner), 
+				new CrestronString(Address,Client.m_Owner), 
 				Port, Reconnect);
  
 		}
@@ -4243,7 +4237,7 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>The result of the disconnect request</returns>
 		public static short SocketDisconnectClient(SplusTcpClient Client)
 		{
-			return ((SplusTcpClient) Client).Disconnect();
+			return Client.Disconnect();
 		}
 		
 		/// <summary>
@@ -4255,7 +4249,7 @@ namespace Crestron.Logos.SplusLibrary
 			ushort Port)
 		{
 			return
-				((SplusTcpServer) Server).StartListening(Address, Port);
+				Server.StartListening(Address, Port);
 		}
 		
 		/// <summary>
@@ -4270,7 +4264,7 @@ namespace Crestron.Logos.SplusLibrary
 			// delegating.
 			return
 				SocketServerStartListen(Server, 
-				new CrestronString(Address,((SocketInfo)Server).m_Owner), 
+				new CrestronString(Address,Server.m_Owner), 
 				Port);
 		}
 
@@ -4278,7 +4272,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static short SocketServerStopListen(SplusTcpServer Server)
 		{
 			return 
-				((SplusTcpServer) Server).StopListening();
+				Server.StopListening();
 		}
 		
 		
@@ -4289,7 +4283,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static short SocketUDP_Disable(SplusUdpSocket UdpSocket)
 		{
 			return 
-				((SplusUdpSocket) UdpSocket).Disable();
+				UdpSocket.Disable();
 				
 			
 		}
@@ -4303,7 +4297,7 @@ namespace Crestron.Logos.SplusLibrary
 			ushort Port)
 		{
 			return 
-				((SplusUdpSocket) UdpSocket).Enable(Address, Port);
+				UdpSocket.Enable(Address, Port);
 		}
 		
 		/// <summary>
@@ -4316,7 +4310,7 @@ namespace Crestron.Logos.SplusLibrary
 		{
 			return 
 				SocketUDP_Enable(UdpSocket, 
-				new CrestronString(Address,((SocketInfo)UdpSocket).m_Owner), 
+				new CrestronString(Address,UdpSocket.m_Owner), 
 				Port);
 		}
 		
@@ -4328,7 +4322,7 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>0 on success, -1 on failure</returns>
 		public static short SocketSend(SplusTcpServer Server, CrestronString TxString)
 		{
-			return ((SplusTcpServer) Server).Send(TxString);
+			return Server.Send(TxString);
 		}
 		
 		
@@ -4343,7 +4337,7 @@ namespace Crestron.Logos.SplusLibrary
 			return 
 				SocketSend(
 				Server, 
-				new CrestronString(TxString,((SocketInfo)Server).m_Owner));
+				new CrestronString(TxString,Server.m_Owner));
 		}
 		
 		
@@ -4357,7 +4351,7 @@ namespace Crestron.Logos.SplusLibrary
 			CrestronString TxString)
 		{
 			return 
-				((SplusTcpClient) Client).Send(TxString);
+				Client.Send(TxString);
 		}
 
 		
@@ -4371,7 +4365,7 @@ namespace Crestron.Logos.SplusLibrary
 		{
 			return 
 				SocketSend(Client, 
-				new CrestronString(TxString,((SocketInfo)Client).m_Owner));
+				new CrestronString(TxString,Client.m_Owner));
 		}
 		
 		/// <summary>
@@ -4384,7 +4378,7 @@ namespace Crestron.Logos.SplusLibrary
 			CrestronString TxString)
 		{
 			return 
-				((SplusUdpSocket) UdpSocket).Send(TxString);
+				UdpSocket.Send(TxString);
 		}
 
 		/// <summary>
@@ -4397,7 +4391,7 @@ namespace Crestron.Logos.SplusLibrary
 		{
 			return 
 				SocketSend(UdpSocket, 
-				new CrestronString(TxString,((SocketInfo)UdpSocket).m_Owner));
+				new CrestronString(TxString,UdpSocket.m_Owner));
 		}
 
 
@@ -4409,7 +4403,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static short SocketGetStatus(SplusTcpClient Client)
 		{
 			// do they want status?
-			return ((SocketInfo)Client).SocketStatus;
+			return Client.SocketStatus;
 		}
 
 		
@@ -4421,7 +4415,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static short SocketGetStatus(SplusTcpServer Server)
 		{
 			// do they want status?
-			return ((SocketInfo)Server).SocketStatus;
+			return Server.SocketStatus;
 		}
 
 		
@@ -4484,7 +4478,7 @@ namespace Crestron.Logos.SplusLibrary
 			// The temporary buffer is created with MAXSOCKADDR (256) as its size, and the result
 			// is copied out as a plain string.
 			CrestronString temp_Address = 
-				new CrestronString(MAXSOCKADDR,((SocketInfo)Server).m_Owner);
+				new CrestronString(MAXSOCKADDR,Server.m_Owner);
 			short result =
 				SocketGetRemoteIPAddress(Server, ref temp_Address);
 			
@@ -4517,7 +4511,7 @@ namespace Crestron.Logos.SplusLibrary
 			ref string Address)
 		{
 			CrestronString temp_Address = 
-				new CrestronString(MAXSOCKADDR,((SocketInfo)Client).m_Owner);
+				new CrestronString(MAXSOCKADDR,Client.m_Owner);
 			short result =
 				SocketGetRemoteIPAddress(Client, ref temp_Address);
 			
@@ -4551,7 +4545,7 @@ namespace Crestron.Logos.SplusLibrary
 			ref string Address)
 		{
 			CrestronString temp_Address = 
-				new CrestronString(MAXSOCKADDR,((SocketInfo)Server).m_Owner);
+				new CrestronString(MAXSOCKADDR,Server.m_Owner);
 			// The server string overload also goes through SocketGetRemoteIPAddress.
 			short result =
 				SocketGetRemoteIPAddress(Server, ref temp_Address);
@@ -4585,7 +4579,7 @@ namespace Crestron.Logos.SplusLibrary
 			ref string Address)
 		{
 			CrestronString temp_Address = 
-				new CrestronString(MAXSOCKADDR,((SocketInfo)Client).m_Owner);
+				new CrestronString(MAXSOCKADDR,Client.m_Owner);
 			// The client overload uses GetAddressAsRequested, not the remote address.
 			short result =
 				SocketGetAddressAsRequested(Client, ref temp_Address);
@@ -4618,7 +4612,7 @@ namespace Crestron.Logos.SplusLibrary
 			ref string Address)
 		{
 			CrestronString temp_Address = 
-				new CrestronString(MAXSOCKADDR,((SocketInfo)UdpSocket).m_Owner);
+				new CrestronString(MAXSOCKADDR,UdpSocket.m_Owner);
 			short result =
 				SocketGetSenderIPAddress(UdpSocket, ref temp_Address);
 			
