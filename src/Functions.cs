@@ -3502,7 +3502,7 @@ namespace Crestron.Logos.SplusLibrary
 			// In .NET format strings, "/" is replaced by the current culture's date separator, so
 			// the separator in the output follows the culture. The MM and dd fields always carry a
 			// leading zero.
-			return new CrestronString(now.Date.ToString(GetDateFormatString((int)format)), null);
+			return new CrestronString(now.Date.ToString(GetDateFormatString(format)), null);
 		}
 
 		/// <summary>
@@ -3537,14 +3537,13 @@ namespace Crestron.Logos.SplusLibrary
 			// Seconds are stored at two-second resolution, so odd seconds cannot be represented.
 			int second = (info.iTime & 0x001F)*2;
 			// iDate is packed as years since 1980 in bits 9 to 15, month in bits 5 to 8, and day
-			// in bits 0 to 4. The leading zero in 01980 is still decimal in C#.
-			int year = ((info.iDate >> 9) & 0x7F) + 01980;
+			// in bits 0 to 4.
+			int year = ((info.iDate >> 9) & 0x7F) + 1980;
 			int month = ((info.iDate >> 5) & 0x0F); 
 			int day = (info.iDate & 0x1F);
 			// Out-of-range fields, such as month 0, day 0, or a seconds field of 30 or more, make
 			// the DateTime constructor throw ArgumentOutOfRangeException.
-			System.DateTime retVal = new DateTime(year, month, day, hour, minute, second);
-			return retVal; 
+			return new DateTime(year, month, day, hour, minute, second);
 		}
 
 		/// <summary>
@@ -3666,8 +3665,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static int GetDayOfWeekNum()
 		{
 			// Sunday is 0, the same numbering as FileGetDayOfWeekNum.
-			System.DayOfWeek result = CrestronEnvironment.GetLocalTime().DayOfWeek;
-			return (int)result;
+			return (int)CrestronEnvironment.GetLocalTime().DayOfWeek;
 		}
 
 		/// <summary>
@@ -3677,28 +3675,28 @@ namespace Crestron.Logos.SplusLibrary
 		public static int GetDst() 
 		{ 
 			NativeInterop.TimeZoneInformation timeZoneInformation = new NativeInterop.TimeZoneInformation();
-			int result_ = NativeInterop.CoreDLL.GetTimeZoneInformation(out timeZoneInformation);
+			int result = NativeInterop.CoreDLL.GetTimeZoneInformation(out timeZoneInformation);
 			
-			// The return codes map as follows: 0 (unknown) returns 2, 2 (daylight) returns 1, and
-			// 1 (standard) and any other value, including a failure code, return 0.
-			switch (result_)
+			// The return codes map as follows: unknown returns 2, daylight returns 1, and
+			// standard and any other value, including a failure code, return 0.
+			switch (result)
 			{
-			case 0: //  TIME_ZONE_ID_UNKNOWN
-                result_ = 2;
+			case NativeInterop.SystemTimeConstants.TIME_ZONE_ID_UNKNOWN:
+                result = 2;
                 break;
 
 
-			case 2: //      TIME_ZONE_ID_DAYLIGHT
+			case NativeInterop.SystemTimeConstants.TIME_ZONE_ID_DAYLIGHT:
                 // We are in daylight time
-                result_ = 1;
+                result = 1;
                 break;
 
-			case 1: //  TIME_ZONE_ID_STANDARD
+			case NativeInterop.SystemTimeConstants.TIME_ZONE_ID_STANDARD:
 			default:
-                result_ = 0;
+                result = 0;
                 break;
 			}
-			return result_;
+			return result;
 		}
 
 		/// <summary>
@@ -3718,27 +3716,27 @@ namespace Crestron.Logos.SplusLibrary
 		public static int GetGmtOffset() 
 		{ 
 			NativeInterop.TimeZoneInformation timeZoneInformation = new NativeInterop.TimeZoneInformation();
-			int timeZoneKey = NativeInterop.CoreDLL.GetTimeZoneInformation(out timeZoneInformation);
+			int timeZoneId = NativeInterop.CoreDLL.GetTimeZoneInformation(out timeZoneInformation);
 			// Windows biases satisfy UTC = local + bias, in minutes.
-			int result_ = timeZoneInformation.bias;
+			int result = timeZoneInformation.bias;
 			
 			// The result is the negated sum of bias and the active extra bias. For example, bias
 			// 300 with standard bias 0 gives -300, and with daylight bias -60 the result is -240.
 			// Any other return code gives the raw bias without negation.
-			switch (timeZoneKey)
+			switch (timeZoneId)
 			{
 				case NativeInterop.SystemTimeConstants.TIME_ZONE_ID_UNKNOWN:
 				case NativeInterop.SystemTimeConstants.TIME_ZONE_ID_STANDARD:
-					result_ += timeZoneInformation.standardBias;
-					result_ = -result_;				
+					result += timeZoneInformation.standardBias;
+					result = -result;				
 					break;                                 
 				
 				case NativeInterop.SystemTimeConstants.TIME_ZONE_ID_DAYLIGHT:
-					result_ += timeZoneInformation.daylightBias;
-					result_ = -result_;				
+					result += timeZoneInformation.daylightBias;
+					result = -result;				
 					break;
 			}
-			return result_;
+			return result;
 		}
 
 		/// <summary>
@@ -4103,9 +4101,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static CrestronString Time()
 		{
 			// fill our CrestronString with the local time
-			CrestronString retVal = new CrestronString(CrestronEnvironment.GetLocalTime().ToString("HH:mm:ss"), null);			
-			// return!
-			return retVal;
+			return new CrestronString(CrestronEnvironment.GetLocalTime().ToString("HH:mm:ss"), null);
 		}
 		
 		// Function Added for Simpl+ Version 3.0
