@@ -1510,9 +1510,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static ushort High(ushort Source)
 		{			
 			// Example: High(0x1234) returns 0x12.
-			ushort temp = (ushort) ((Source & 0xFF00) >> 8);
-			
-			return temp;
+			return (ushort) ((Source & 0xFF00) >> 8);
 		}
 
 		/// <summary>
@@ -1529,9 +1527,7 @@ namespace Crestron.Logos.SplusLibrary
 		public static ushort HighWord(uint Source)
 		{
 			Source = Source >> 16;
-			ushort temp = (ushort) (Source & 0xFFFF);
-			
-			return temp;
+			return (ushort) (Source & 0xFFFF);
 		}
 
 		/// <summary>
@@ -1541,9 +1537,7 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>Source AND 0xFF</returns>
 		public static ushort Low(ushort Source)
 		{            
-			ushort temp = (ushort) (Source & 0xFF);
-			
-			return temp;
+			return (ushort) (Source & 0xFF);
 		}
 
 		/// <summary>
@@ -1559,9 +1553,7 @@ namespace Crestron.Logos.SplusLibrary
 		///</example>
 		public static ushort LowWord(uint Source)
 		{            
-			ushort temp = (ushort) (Source & 0xFFFF);
-			
-			return temp;
+			return (ushort) (Source & 0xFFFF);
 		}
 
 
@@ -1581,12 +1573,8 @@ namespace Crestron.Logos.SplusLibrary
 			// A - E are not equivalent and are handled appropriately.
 			// For example, 'A' == 65, however 'À' == 192 (hex).
 		{ 
-			ushort lowerChar;
-			
 			// This sets the type of the lower char to unicode
-			lowerChar  = (ushort) char.ToLower((char) Character);
-			
-			return lowerChar;
+			return (ushort) char.ToLower((char) Character);
 		}
 
 		/// <summary>
@@ -1605,12 +1593,8 @@ namespace Crestron.Logos.SplusLibrary
 			// (a - e) are not equivalent and are handled appropriately
 			// For example, 'a' == 97, however 'à' == 224.
 		{ 
-			ushort upperChar;
-			
 			// This sets the type of the upper char to unicode
-			upperChar  = (ushort) char.ToUpper( (char) Character );
-			
-			return upperChar;
+			return (ushort) char.ToUpper( (char) Character );
 		}
 
 
@@ -2188,7 +2172,7 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>Number rotate left by ShiftAmount mod 32</returns>
 		public static uint RotateLeft(uint Number, uint ShiftAmount)
 		{
-			uint modShift = (uint)(ShiftAmount % 32);
+			uint modShift = ShiftAmount % 32;
 			uint rotateFrom = Number;
 			uint rotateBits = Number;
 			rotateFrom <<= (int)modShift;
@@ -2236,7 +2220,7 @@ namespace Crestron.Logos.SplusLibrary
 		/// <returns>Number rotate right by ShiftAmount mod 32</returns>
 		public static uint RotateRight(uint Number, uint ShiftAmount)
 		{
-			uint modShift = (uint)(ShiftAmount % 32);
+			uint modShift = ShiftAmount % 32;
 			uint rotateBits = Number;
 			uint rotateFrom = Number;
 			rotateBits >>= (int)modShift;
@@ -2482,7 +2466,7 @@ namespace Crestron.Logos.SplusLibrary
 							// convert character to digit
 							digit = (uint)(cString[pos] - '0');
 							// update the result
-							Result =  (uint) ((Result * 10) + digit);
+							Result = (Result * 10) + digit;
 						}
 						else
 						{
@@ -2596,7 +2580,7 @@ namespace Crestron.Logos.SplusLibrary
 							// convert character to digit
 							digit = cString[pos] - '0';
 							// update the result
-							Result =  (int) ((Result * 10) + digit);
+							Result = (Result * 10) + digit;
 						}
 						else
 						{
@@ -3298,9 +3282,9 @@ namespace Crestron.Logos.SplusLibrary
 		{ 
 			// we don't cast to nor check for specific values.
 			// the compiler will take care of the proper values.
-			if( Value == (ushort)0 )
-				return (ushort) 1;
-			return (ushort) 0;
+			if( Value == 0 )
+				return 1;
+			return 0;
 		}
 		
 		/// <summary>
@@ -3320,11 +3304,9 @@ namespace Crestron.Logos.SplusLibrary
 		///</example>
 		public static short Not(short Value)
 		{
-			// The short and the ushort literal are both promoted to int, so this is a plain zero
-			// test.
-			if( Value == (ushort)0 )
-				return (short) 1;
-			return (short) 0;
+			if( Value == 0 )
+				return 1;
+			return 0;
 		}
 
 		/// <summary>
@@ -3344,9 +3326,9 @@ namespace Crestron.Logos.SplusLibrary
 		///</example>
 		public static uint Not(uint Value)
 		{
-			if( Value == (uint)0 )
-				return (uint) 1;
-			return (uint) 0;
+			if( Value == 0 )
+				return 1;
+			return 0;
 		}
 		/// <summary>
 		/// Result = Logical Negation of the Value 
@@ -3366,9 +3348,9 @@ namespace Crestron.Logos.SplusLibrary
 		///</example>
 		public static int Not(int Value)
 		{
-			if( Value == (int)0 )
-				return (int) 1;
-			return (int) 0;
+			if( Value == 0 )
+				return 1;
+			return 0;
 		}
 		
 		/// <summary>
