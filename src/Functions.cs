@@ -992,8 +992,7 @@ namespace Crestron.Logos.SplusLibrary
 		{
 			// This returns the capacity of element 0, not the element count. An empty array throws
 			// IndexOutOfRangeException.
-			CrestronString array = IntArray[0];
-			return (uint)array.GetCapacity();
+			return (uint)IntArray[0].GetCapacity();
 		}
 		
 		public static uint GetNumArrayRows(CrestronString[] IntArray)
@@ -1103,20 +1102,20 @@ namespace Crestron.Logos.SplusLibrary
 					{
 						// New structure elements are built through a constructor taking
 						// (SplusObject, bool). A type without one keeps default slots past oldLen.
-						Type[] typeArray = new Type[2];
+						Type[] constructorTypes = new Type[2];
 	
-						typeArray[0] = typeof(SplusObject);
-						typeArray[1] = typeof(bool);
+						constructorTypes[0] = typeof(SplusObject);
+						constructorTypes[1] = typeof(bool);
 						
 						// This is the template instance, used here only to read its Owner for the
 						// new elements.
 						SplusStructureBase newItem = (SplusStructureBase)Convert.ChangeType(source[0], type, new CultureInfo("en-US", true));
 						
-						object[] attrs = new object[2];
-						attrs[0] = newItem.Owner;
-						attrs[1] = false;
+						object[] constructorArgs = new object[2];
+						constructorArgs[0] = newItem.Owner;
+						constructorArgs[1] = false;
 
-						var info = type.GetConstructor(typeArray);
+						var info = type.GetConstructor(constructorTypes);
 						if (info != null)
 						{
 							// Only slots from oldLen upward are filled, so elements that already
@@ -1125,7 +1124,7 @@ namespace Crestron.Logos.SplusLibrary
 							{
 								// Each new slot gets its own instance. Sharing one object across
 								// slots would make every element alias the same data.
-								newItem = (SplusStructureBase)info.Invoke(attrs);
+								newItem = (SplusStructureBase)info.Invoke(constructorArgs);
 								T item = (T)Convert.ChangeType(newItem, type, new CultureInfo("en-US", true));
 								source[ii] = item;
 								newItem.PopulateCustomAttributeList(false); // Read only
@@ -1248,8 +1247,8 @@ namespace Crestron.Logos.SplusLibrary
 			
 				// GetNumArrayRows returns Length - 1, so the <= loop below visits every index,
 				// including slot 0.
-				uint numcols = GetNumArrayRows(StringArray);
-				for (int ii = 0; ii <= numcols; ii++)
+				uint numRows = GetNumArrayRows(StringArray);
+				for (int ii = 0; ii <= numRows; ii++)
 				{    
 					if (ii >= oldLen)
 					{
@@ -1399,11 +1398,11 @@ namespace Crestron.Logos.SplusLibrary
 		{		
 			for(int x=0; x<ArrayName.GetLength(0); x++) 
 			{
-				CrestronString array = ArrayName[x];
+				CrestronString element = ArrayName[x];
 				// Each string's existing object is cleared and refilled in place, so references
 				// held elsewhere see the new text.
-				array.Value.Length = 0;
-				array.Value.Append(Value);
+				element.Value.Length = 0;
+				element.Value.Append(Value);
 			}
 		}
 
