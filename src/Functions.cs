@@ -3532,8 +3532,8 @@ namespace Crestron.Logos.SplusLibrary
 		/// </summary>
 		public static string FileDate(FILE_INFO info, ushort Format)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return retVal.ToString(GetDateFormatString(Format));			
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return fileDate.ToString(GetDateFormatString(Format));			
 		}
 
 		public static string FileDate(FILE_INFO info)
@@ -3544,65 +3544,65 @@ namespace Crestron.Logos.SplusLibrary
 		
 		public static string FileDay(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return retVal.ToString("dddd");			
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return fileDate.ToString("dddd");			
 		}
 
 		public static short FileGetDateNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return (short)retVal.Day;
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return (short)fileDate.Day;
 		}
 
 		public static short FileGetDayOfWeekNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
 			// DayOfWeek numbers Sunday as 0 and Saturday as 6.
-			return (short)retVal.DayOfWeek;
+			return (short)fileDate.DayOfWeek;
 		}
 
 		public static short FileGetHourNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return (short)retVal.Hour;
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return (short)fileDate.Hour;
 		}
 
 		public static int FileGetHSeconds(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
 			// The decoded DateTime has no milliseconds, so this always returns 0.
-			return (short)(retVal.Millisecond/10);
+			return (short)(fileDate.Millisecond/10);
 		}
 
 		public static short FileGetMinutesNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return (short)retVal.Minute;
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return (short)fileDate.Minute;
 		}
 
 		public static short FileGetMonthNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return (short)retVal.Month;
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return (short)fileDate.Month;
 		}
 
 		public static short FileGetSecondsNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return (short)retVal.Second;
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return (short)fileDate.Second;
 		}
 
 		public static short FileGetTicks(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
 			// The decoded DateTime has no milliseconds, so this always returns 0.
-			return (short)(retVal.Millisecond/100);
+			return (short)(fileDate.Millisecond/100);
 		}	
 
 		public static short FileGetYearNum(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
-			return (short)retVal.Year;
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
+			return (short)fileDate.Year;
 		}
 
 		public static int FileLength(FILE_INFO info) 
@@ -3614,16 +3614,16 @@ namespace Crestron.Logos.SplusLibrary
 
 		public static string FileMonth(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
 			// "MMMM" gives the full month name in the current culture.
-			return retVal.ToString("MMMM");			
+			return fileDate.ToString("MMMM");			
 		}
 
 		public static string FileTime(FILE_INFO info)
 		{
-			System.DateTime retVal = ConvertFileInfoToDateTime(info);
+			System.DateTime fileDate = ConvertFileInfoToDateTime(info);
 			// "HH" uses the 24-hour clock, so 1 pm shows as 13.
-			return retVal.ToString("HH:mm:ss");			
+			return fileDate.ToString("HH:mm:ss");			
 		}
 		
 	
